@@ -36,5 +36,6 @@ public class AnalyticsService : MonoBehaviour
     }
     public static void AnalyticsScore2(int score)
     {
+        LogEvent("Score", "Score", score);
     }
 }

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.SocialPlatforms;
 using System;
 
 /// <summary>
@@ -249,9 +248,8 @@ public class HomeManger : MonoBehaviour
 
     public void MuteFx()
     {
-        // Unlike music, an unset (-1) effect level is left unchanged, so the icon shows muted and
-        // no event is posted.
-        if (SaveLoad.GetInt("FxLevel") == 1)
+        // As with music, an unset (-1) effect level counts as on: the first press sets 0 (muted).
+        if (SaveLoad.GetInt("FxLevel") == 1 || SaveLoad.GetInt("FxLevel") == -1)
         {
             SaveLoad.SetInt("FxLevel", 0);
         }
