@@ -72,7 +72,8 @@ namespace UnityEngine
             }
             foreach (Component c in live.Where(c => c.Started && c.gameObject.activeInHierarchy))
                 Call(c, "Update");
-            foreach (var due in Invokes.Where(i => i.Due <= Time.time).OrderBy(i => i.Due).ToList())
+            // A little slack, so that the sum of frame times meets a delay of whole frames.
+            foreach (var due in Invokes.Where(i => i.Due <= Time.time + 0.0001f).OrderBy(i => i.Due).ToList())
             {
                 Invokes.Remove(due);
                 Call(due.Target, due.Method);
