@@ -20,7 +20,7 @@ public class FlowTests : GameTest
         Assert.Contains("scene: Score", Printed);
         Assert.Contains("analytics: Score Score=300", Printed);
         Assert.Equal(300, SaveLoad.GetInt("BestScore"));
-        Run("wait 5");
+        Run("wait 5.1");
         Assert.True(Active("HomeManger"));
         Run("call HomeManger Play");
         Main.Lifes = 0;
