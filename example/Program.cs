@@ -78,6 +78,7 @@ public static class Program
     /// <summary>
     /// What a UI button or an engine message does: calls the method on the component of the active
     /// object that has it, with the argument as a number, a word, or another object's component.
+    /// A public field of that name is set to the argument instead, as the inspector would.
     /// </summary>
     static void Call(string objectName, string method, string arg)
     {
@@ -94,6 +95,12 @@ public static class Program
             if (m != null)
             {
                 m.Invoke(script, m.GetParameters().Select(p => Arg(p.ParameterType, arg)).ToArray());
+                return;
+            }
+            FieldInfo field = script.GetType().GetField(method);
+            if (field != null && arg != null)
+            {
+                field.SetValue(script, Arg(field.FieldType, arg));
                 return;
             }
         }

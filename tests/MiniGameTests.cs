@@ -159,9 +159,7 @@ public class LineTests : GameTest
     [Fact]
     public void WithSaveNewLineTheStrokeBecomesTheTarget()
     {
-        Engine.Load("Line");
-        Line.SaveNewLine = true;
-        Engine.Frame();
+        Run("load Line", "call InputManger SaveNewLine true");
         Stroke(new Vector3(-2, 3), new Vector3(0, 3), new Vector3(2, 3));
         Run("wait 13");
         Assert.Same(Line.pointList, Line.GameLine.pointList);
