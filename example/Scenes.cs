@@ -114,11 +114,11 @@ public static class Scenes
         Home.NewGamePanel = Obj("PromotionPanel", active: false).AddComponent<Animator>();
         Home.NewGameBtn = Obj("PromotionButton", active: false);
         Bilingual("Title");
-        Label("Greeting", "رَمَضَان كَرِيم 1447").gameObject.AddComponent<ArabicFix>();
+        Label("Greeting", "مَرْحَبًا 1447").gameObject.AddComponent<ArabicFix>();
         GameObject Sign = Obj("Sign");
         Sign.AddComponent<TextMesh>();
         Fix3dTextCS SignText = Sign.AddComponent<Fix3dTextCS>();
-        SignText.text = "تَحَدِّيَات 5";
+        SignText.text = "نِقَاط 5";
         SignText.tashkeel = false;
         GameObject Hint = Obj("Hint");
         Hint.AddComponent<GUIText>();

@@ -148,8 +148,8 @@ public class HomeTests : GameTest
     public void ArabicTextIsFixedOnStart()
     {
         Run("wait 0.02");
-        Assert.Equal("رَمَضَان كَرِيم ١٤٤٧", Find<Text>("Greeting").text);
-        Assert.Equal("تحديات ٥", Find<TextMesh>("Sign").text);
+        Assert.Equal("مَرْحَبًا ١٤٤٧", Find<Text>("Greeting").text);
+        Assert.Equal("نقاط ٥", Find<TextMesh>("Sign").text);
         Assert.Equal("اِلْعَب ٢٠٢٦", Find<GUIText>("Hint").text);
     }
 }

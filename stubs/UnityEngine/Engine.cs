@@ -67,6 +67,8 @@ namespace UnityEngine
             List<Component> live = ActiveObjects.SelectMany(o => o.Components).ToList();
             foreach (Component c in live.Where(c => !c.Started && c.Awoken).ToList())
             {
+                if (!c.gameObject.activeInHierarchy)
+                    continue;
                 c.Started = true;
                 Call(c, "Start");
             }
