@@ -91,12 +91,8 @@ namespace UnityEngine
 
     public class Texture2D : Object
     {
-        public int width, height;
-
         public Texture2D(int width, int height)
         {
-            this.width = width;
-            this.height = height;
         }
 
         public void ReadPixels(Rect source, int destX, int destY)
