@@ -81,6 +81,7 @@ public static class Scenes
         Camera();
         Obj("MainManger").AddComponent<MainManger>();
         Obj("AdsManger").AddComponent<AdsManger>();
+        Obj("AnalyticsService").AddComponent<AnalyticsService>();
         LevelShifter("Home", 1);
     }
 
