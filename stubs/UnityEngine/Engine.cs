@@ -65,10 +65,9 @@ namespace UnityEngine
             Time.deltaTime = Time.timeScale / 60f;
             Time.time += Time.deltaTime;
             List<Component> live = ActiveObjects.SelectMany(o => o.Components).ToList();
-            foreach (Component c in live.Where(c => !c.Started && c.Awoken).ToList())
+            // Filtered as it goes, so a Start that deactivates objects keeps theirs from running.
+            foreach (Component c in live.Where(c => !c.Started && c.Awoken && c.gameObject.activeInHierarchy))
             {
-                if (!c.gameObject.activeInHierarchy)
-                    continue;
                 c.Started = true;
                 Call(c, "Start");
             }

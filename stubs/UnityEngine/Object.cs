@@ -32,7 +32,7 @@ namespace UnityEngine
 
         public static T FindObjectOfType<T>() where T : Object
         {
-            return Engine.Objects.Where(o => o.activeInHierarchy).SelectMany(o => o.Components).OfType<T>().FirstOrDefault();
+            return Engine.ActiveObjects.SelectMany(o => o.Components).OfType<T>().FirstOrDefault();
         }
 
         public override string ToString() => name;
