@@ -28,8 +28,13 @@ public class AdsManger : MonoBehaviour, IInterstitialAdListener, IBannerAdListen
 
     private void Awake()
     {
-        // instance points at the most recent AdsManger to wake, and DontDestroyOnLoad keeps its
-        // callbacks alive when scenes change.
+        // Only the first AdsManger to wake stays, and DontDestroyOnLoad keeps its callbacks alive
+        // when scenes change; a later one, from scene Start loaded again, removes itself.
+        if (instance != null)
+        {
+            Destroy(gameObject);
+            return;
+        }
         instance = this;
         DontDestroyOnLoad(gameObject);
 

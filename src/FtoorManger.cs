@@ -132,13 +132,13 @@ public class FtoorManger : MonoBehaviour
                     StPosis.y = -1.16f;
                     GameObject Food = Instantiate(FoodPre, StPosis, Quaternion.identity);
                     SplyerAnim.SetTrigger("Skp");
+                    bool Fed = false;
 
                     for (int i = 0; i < EatPos.Length; i++)
                     {
 
                         // Dis is reset for each diner, so every diner is tested on its own against
-                        // the 0.8 horizontal range, and the happy or miss sound can play once per
-                        // diner on one throw.
+                        // the 0.8 horizontal range; the miss sound plays once, when no diner is fed.
                         float Dis = 5f;
                         float Dis2 = Mathf.Abs(Food.transform.position.x - EatPos[i].x);
                         if (Dis2 < Dis)
@@ -154,11 +154,13 @@ public class FtoorManger : MonoBehaviour
                             // so each diner needs a child by that name.
                             EatOpj[i].transform.Find("Happy").gameObject.SetActive(true);
                             Fabric.EventManager.Instance.PostEvent("Fx/Mmm", Fabric.EventAction.PlaySound);
+                            Fed = true;
                         }
-                        else
-                        {
-                            Fabric.EventManager.Instance.PostEvent("Fx/SbWrong", Fabric.EventAction.PlaySound);
-                        }
+                    }
+
+                    if (!Fed)
+                    {
+                        Fabric.EventManager.Instance.PostEvent("Fx/SbWrong", Fabric.EventAction.PlaySound);
                     }
 
 

@@ -292,8 +292,8 @@ public class InputManger : MonoBehaviour
 
             if (SaveNewLine)
             {
-                // The stroke list itself is stored, not a copy.
-                GameLine.pointList = pointList;
+                // A copy is stored, as the next press clears the stroke list.
+                GameLine.pointList = new List<Vector3>(pointList);
             }
             else
             {

@@ -17,6 +17,12 @@ public class MainManger : MonoBehaviour
 
     void Awake()
     {
+        // As with AdsManger, a second MainManger from scene Start loaded again removes itself.
+        if (GameObject.Find("MainManger") != gameObject)
+        {
+            Destroy(gameObject);
+            return;
+        }
         DontDestroyOnLoad(gameObject);
     }
 

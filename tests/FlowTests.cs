@@ -59,6 +59,7 @@ public class FlowTests : GameTest
 
         Engine.Reset();
         AdsManger.Initialized = false;
+        AdsManger.instance = null;
         SaveLoad.SetBool("AdAsked", true);
         Engine.Load("Start");
         Assert.True(AdsManger.Initialized && Find<AdsManger>("AdsManger").isIntCached);

@@ -20,6 +20,7 @@ public abstract class GameTest : IDisposable
         Engine.Reset();
         HomeManger.MonsterAdShowed = false;
         AdsManger.Initialized = false;
+        AdsManger.instance = null;
         Scenes.Register();
         Engine.Load("Start");
         Run("wait 1.1");

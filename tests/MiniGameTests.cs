@@ -109,6 +109,7 @@ public class FtoorTests : GameTest
         ThrowAt(-4);
         Assert.All(Find<FtoorManger>("FtoorManger").EatOpj, d => Assert.True(d.transform.Find("Happy").gameObject.activeSelf));
         Assert.InRange(Main.TotalScore, 100, 120);
+        Assert.DoesNotContain("Fx/SbWrong", Printed);
     }
 
     [Fact]
@@ -116,7 +117,7 @@ public class FtoorTests : GameTest
     {
         ThrowAt(2);
         Run("tap 960 300", "tap 960 300");
-        Assert.Equal(10, Printed.Split("sound: Fx/SbWrong").Length);
+        Assert.Equal(4, Printed.Split("sound: Fx/SbWrong").Length);
         Assert.Equal(3, Main.Lifes);
         Assert.Contains("Sad", Find<Animator>("Diner1").triggers);
     }
@@ -162,7 +163,7 @@ public class LineTests : GameTest
         Run("load Line", "call InputManger SaveNewLine true");
         Stroke(new Vector3(-2, 3), new Vector3(0, 3), new Vector3(2, 3));
         Run("wait 13");
-        Assert.Same(Line.pointList, Line.GameLine.pointList);
+        Assert.Equal(Line.pointList, Line.GameLine.pointList);
         Assert.Equal(2, Line.GameLine.pointList[2].x, 3);
         Assert.Equal(4, Main.Lifes);
     }
