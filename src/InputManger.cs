@@ -196,7 +196,7 @@ public class InputManger : MonoBehaviour
 
             pointList.Add(currPos);
             line.SetVertexCount(pointList.Count);
-            line.SetPosition(pointList.Count - 1, (Vector3)pointList[pointList.Count - 1]);
+            line.SetPosition(pointList.Count - 1, pointList[pointList.Count - 1]);
         }
         else if (Input.GetMouseButton(0) && !PlayOver)
         {
@@ -221,7 +221,7 @@ public class InputManger : MonoBehaviour
             {
                 pointList.Add(pos);
                 line.SetVertexCount(pointList.Count);
-                line.SetPosition(pointList.Count - 1, (Vector3)pointList[pointList.Count - 1]);
+                line.SetPosition(pointList.Count - 1, pointList[pointList.Count - 1]);
                 currPos = pos;
             }
         }
@@ -261,7 +261,7 @@ public class InputManger : MonoBehaviour
 
             pointList.Add(pos);
             line.SetVertexCount(pointList.Count);
-            line.SetPosition(pointList.Count - 1, (Vector3)pointList[pointList.Count - 1]);
+            line.SetPosition(pointList.Count - 1, pointList[pointList.Count - 1]);
 
             if (StartDistance <= Hamesh && EndDistance <= Hamesh)
             {
