@@ -107,13 +107,13 @@ public class AdsManger : MonoBehaviour, IInterstitialAdListener, IBannerAdListen
     public void showInterstitial()
     {
         Logger("show Interstitial");
-        Appodeal.show(3, "interstitial_button_click");
+        Appodeal.show(Appodeal.INTERSTITIAL, "interstitial_button_click");
     }
 
     public void showRewardedVideo()
     {
         Logger("show RewardedVideo");
-        Appodeal.show(128);
+        Appodeal.show(Appodeal.REWARDED_VIDEO);
     }
 
 
@@ -121,18 +121,18 @@ public class AdsManger : MonoBehaviour, IInterstitialAdListener, IBannerAdListen
     public void showBanner()
     {
         Logger("show showBanner");
-        Appodeal.show(16, "banner_button_click");
+        Appodeal.show(Appodeal.BANNER_TOP, "banner_button_click");
     }
 
     public void showInterstitialOrVideo()
     {
         Logger("show showInterstitialOrVideo");
-        Appodeal.show(3);
+        Appodeal.show(Appodeal.INTERSTITIAL);
     }
     public void hideBanner()
     {
         Logger("show hideBanner");
-        Appodeal.hide(4);
+        Appodeal.hide(Appodeal.BANNER);
     }
 
     #endregion

@@ -10,9 +10,10 @@ namespace AppodealAds.Unity.Api
     {
         public const int INTERSTITIAL = 3;
         public const int BANNER = 4;
+        public const int BANNER_TOP = 16;
         public const int REWARDED_VIDEO = 128;
         /// <summary>Banner positions (bottom, top) that show also takes.</summary>
-        const int ANY_BANNER = BANNER | 8 | 16;
+        const int ANY_BANNER = BANNER | 8 | BANNER_TOP;
 
         static bool initialized, interstitialLoaded, bannerLoaded, rewardedLoaded;
         static IInterstitialAdListener interstitial;
