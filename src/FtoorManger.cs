@@ -85,12 +85,12 @@ public class FtoorManger : MonoBehaviour
         {
             SpendTime += Time.deltaTime;
             CountDown.localScale = new Vector3(SpendTime / ReqTime, 1, 1);
-            float Speed2 = 1f;
+            float SpeedFactor = 1f;
             if (SpendTime < 0.7f)
             {
                 // Speed ramps up linearly over the first 0.7 s so the server does not jump to full
                 // speed.
-                Speed2 = SpendTime / 0.7f;
+                SpeedFactor = SpendTime / 0.7f;
             }
             if (CountDown.localScale.x >= 1)
             {
@@ -101,11 +101,11 @@ public class FtoorManger : MonoBehaviour
 
             if(MovingRight )
             {
-                Splyer.transform.Translate(Vector3.right * Speed2 * Speed *Time.deltaTime);
+                Splyer.transform.Translate(Vector3.right * SpeedFactor * Speed *Time.deltaTime);
             }
             else
             {
-                Splyer.transform.Translate(-Vector3.right * Speed2 * Speed * Time.deltaTime);
+                Splyer.transform.Translate(-Vector3.right * SpeedFactor * Speed * Time.deltaTime);
             }
             // The server turns at x = ±7, but it may go a little past that in one frame.
             if(Splyer.transform.position.x >7)
@@ -128,9 +128,9 @@ public class FtoorManger : MonoBehaviour
                     // Each tap uses one of three throws, even one that misses.
                     Try--;
 
-                    Vector3 StPosis = Splyer.transform.position;
-                    StPosis.y = -1.16f;
-                    GameObject Food = Instantiate(FoodPre, StPosis, Quaternion.identity);
+                    Vector3 StartPos = Splyer.transform.position;
+                    StartPos.y = -1.16f;
+                    GameObject Food = Instantiate(FoodPre, StartPos, Quaternion.identity);
                     SplyerAnim.SetTrigger("Skp");
                     bool Fed = false;
 
@@ -148,8 +148,8 @@ public class FtoorManger : MonoBehaviour
 
                         if (Dis < 0.8f)
                         {
-                            Animator EatAnimto = EatOpj[i].GetComponent<Animator>();
-                            EatAnimto.SetTrigger("Happy");
+                            Animator EatAnimator = EatOpj[i].GetComponent<Animator>();
+                            EatAnimator.SetTrigger("Happy");
                             // The active "Happy" child records a fed diner; GameOver counts these,
                             // so each diner needs a child by that name.
                             EatOpj[i].transform.Find("Happy").gameObject.SetActive(true);
@@ -181,7 +181,7 @@ public class FtoorManger : MonoBehaviour
         {
             
             Invoke("DeActiiveSplayer", 0.2f);
-            bool AwhHappy = false;
+            bool DinerFramed = false;
 
             int HappyCount = 0;
             for (int i = 0; i < EatOpj.Length; i++)
@@ -192,18 +192,18 @@ public class FtoorManger : MonoBehaviour
                 }
                 else
                 {
-                    if (!AwhHappy)
+                    if (!DinerFramed)
                     {
                         Vector3 CamP = new Vector3(0, 2.5f, -10);
                         CamP.x = EatOpj[i].transform.position.x;
                         // Multiplying by 1.3/5 zooms in on the first unfed diner. It only runs
-                        // once because of AwhHappy, and the camera is not restored here.
+                        // once because of DinerFramed, and the camera is not restored here.
                         Camera.main.orthographicSize = Camera.main.orthographicSize * 1.3f / 5f;
                         Camera.main.transform.position = CamP;
-                        AwhHappy = true;
+                        DinerFramed = true;
                     }
-                    Animator EatAnimto = EatOpj[i].GetComponent<Animator>();
-                    EatAnimto.SetTrigger("Sad");
+                    Animator EatAnimator = EatOpj[i].GetComponent<Animator>();
+                    EatAnimator.SetTrigger("Sad");
                     Fabric.EventManager.Instance.PostEvent("Fx/Sad", Fabric.EventAction.PlaySound);
                 }
             }
@@ -213,16 +213,16 @@ public class FtoorManger : MonoBehaviour
             {
                 // When every diner is fed, a random one is shown up close; if a sad diner was
                 // already framed, this pick is not used.
-                int IsHappyOne = UnityEngine.Random.Range(0, EatOpj.Length);
-                if (!AwhHappy)
+                int HappyIndex = UnityEngine.Random.Range(0, EatOpj.Length);
+                if (!DinerFramed)
                 {
-                    Animator EatAnimto = EatOpj[IsHappyOne].GetComponent<Animator>();
-                    EatAnimto.SetTrigger("Happy");
+                    Animator EatAnimator = EatOpj[HappyIndex].GetComponent<Animator>();
+                    EatAnimator.SetTrigger("Happy");
                     Vector3 CamP = new Vector3(0, 2.5f, -10);
-                    CamP.x = EatOpj[IsHappyOne].transform.position.x;
+                    CamP.x = EatOpj[HappyIndex].transform.position.x;
                     Camera.main.orthographicSize = Camera.main.orthographicSize * 1.3f / 5f;
                     Camera.main.transform.position = CamP;
-                    AwhHappy = true;
+                    DinerFramed = true;
                 }
 
                 Win = true;

@@ -229,7 +229,7 @@ public class InputManger : MonoBehaviour
         {
             Win = true;
 
-            bool LookJu = true;
+            bool SameDirection = true;
             float StartDistance = 0;
             float EndDistance = 0;
 
@@ -238,14 +238,14 @@ public class InputManger : MonoBehaviour
             // the line may be traced either way.
             if (Vector3.Distance(pointList[0], GameLine.pointList[0]) < Vector3.Distance(pointList[pointList.Count - 1], GameLine.pointList[0]))
             {
-                LookJu = true;
+                SameDirection = true;
             }
             else
             {
-                LookJu = false;
+                SameDirection = false;
             }
 
-            if (LookJu)
+            if (SameDirection)
             {
                 StartDistance = Vector3.Distance(pointList[0], GameLine.pointList[0]);
                 EndDistance = Vector3.Distance(pointList[pointList.Count - 1], GameLine.pointList[GameLine.pointList.Count - 1]);
