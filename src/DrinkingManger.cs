@@ -22,8 +22,7 @@ public class ArabicFix : MonoBehaviour
     /// </summary>
     public static string Fix(string Txt)
     {
-        Txt = ArabicSupport.ArabicFixer.Fix(Txt, true, true);
-        return Txt;
+        return ArabicSupport.ArabicFixer.Fix(Txt, true, true);
     }
 
     void Start()

@@ -179,15 +179,10 @@ public class HomeManger : MonoBehaviour
         // Assumes the Arabic text sits three levels below the popup root that gets activated.
         PopTxtReqPointAr.transform.parent.parent.parent.gameObject.SetActive(true);
         string P = UnlockSystem.ToUnlockNew.ToString();
-        string T = PopTxtReqPointAr.text;
         // Fills the "*" placeholder; the text is overwritten, so a second call finds no "*" and
         // keeps the first number.
-        T = T.Replace(replacer, P);
-        PopTxtReqPointAr.text = T;
-
-        T = PopTxtReqPointEng.text;
-        T = T.Replace(replacer, P);
-        PopTxtReqPointEng.text = T;
+        PopTxtReqPointAr.text = PopTxtReqPointAr.text.Replace(replacer, P);
+        PopTxtReqPointEng.text = PopTxtReqPointEng.text.Replace(replacer, P);
     }
 
     public void PLateNewPop(int Poits)
@@ -357,8 +352,7 @@ public class HomeManger : MonoBehaviour
 
     public void ShareScreenShot()
     {
-        string text = "http://twitter.com/home?status=" + Uri.EscapeUriString("https://play.google.com/store/apps/details?id=com.twitter.android");
-        Application.OpenURL(text);
+        Application.OpenURL("http://twitter.com/home?status=" + Uri.EscapeUriString("https://play.google.com/store/apps/details?id=com.twitter.android"));
     }
 
     private void ShareScreenShot2()
