@@ -80,11 +80,11 @@ public class InputManger : MonoBehaviour
 
         }
 
-        int FindLine = Random.Range(0, GameLines.Length);
+        int LineIndex = Random.Range(0, GameLines.Length);
         Fabric.EventManager.Instance.PostEvent("Fx/Stomach");
 
-        GameLines[FindLine].gameObject.SetActive(true);
-        GameLine = GameLines[FindLine];
+        GameLines[LineIndex].gameObject.SetActive(true);
+        GameLine = GameLines[LineIndex];
 
         // With SaveNewLine on there is no timer, so a drawn stroke can be captured as a new target
         // line.
